@@ -153,8 +153,17 @@ namespace Contract.Common
         /// </summary>
         private static Profile Find(Profile profile, out int handle)
         {
-            handle = deviceProfiles.Keys.FirstOrDefault(h => deviceProfiles[h].Any(p => p.ProfileId == profile.ProfileId));
-            return deviceProfiles.ContainsKey(handle) ? deviceProfiles[handle].FirstOrDefault(p => p.ProfileId == profile.ProfileId) : null;
+            foreach (KeyValuePair<int, List<Profile>> device in deviceProfiles)
+            {
+                handle = device.Key;
+                Profile stored = device.Value.FirstOrDefault(p => p.ProfileId == profile.ProfileId);
+                if (stored != null)
+                {
+                    return stored;
+                }
+            }
+            handle = 0;
+            return null;
         }
 
         /// <summary>
