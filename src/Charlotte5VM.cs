@@ -19,9 +19,9 @@ namespace Ixtelin.Synapse3.ViewModel
     {
         #region Local Variables
         /// <summary>
-        /// Stored the Dana6 object
+        /// Stored the Charlotte4 object
         /// </summary>
-        private Charlotte4 objDana6 = null;
+        private Charlotte4 objCharlotte4 = null;
 
         /// <summary>
         /// Account Client
@@ -62,12 +62,12 @@ namespace Ixtelin.Synapse3.ViewModel
         #region Public Functions
 
         /// <summary>
-        /// Constructor of Dana 6 VM
+        /// Constructor of Charlotte5 VM
         /// </summary>
         public Charlotte5VM(CheckBox busyAnimation,SynchronizationContext synchronizationContext)
         {
             this.customizeTabBusyAnimation = busyAnimation;
-            objDana6 = new Charlotte4();
+            objCharlotte4 = new Charlotte4();
             _accounts = AccountsClient.Instance();
 
             CreateAddProfileCommand();
@@ -97,13 +97,13 @@ namespace Ixtelin.Synapse3.ViewModel
         {
             get
             {
-                return objDana6.SelectedProfile;
+                return objCharlotte4.SelectedProfile;
             }
             set
             {
-                if (this.objDana6.SelectedProfile != value)
+                if (this.objCharlotte4.SelectedProfile != value)
                 {
-                    this.objDana6.SelectedProfile = value;
+                    this.objCharlotte4.SelectedProfile = value;
                     this.OnPropertyChanged("SelectedProfile");
                 }
             }
@@ -153,17 +153,17 @@ namespace Ixtelin.Synapse3.ViewModel
         }
 
         /// <summary>
-        /// Gets or sets the object of Dana6 data model
+        /// Gets or sets the object of Charlotte4 data model
         /// </summary>
         public Charlotte4 GetCharlotte4
         {
             get
             {
-                return this.objDana6;
+                return this.objCharlotte4;
             }
             set
             {
-                this.objDana6 = value;
+                this.objCharlotte4 = value;
                 this.OnPropertyChanged("GetCharlotte4");
             }
         }
@@ -225,19 +225,19 @@ namespace Ixtelin.Synapse3.ViewModel
         {
             set 
             {
-                if (this.objDana6.GetProfileList != value)
+                if (this.objCharlotte4.GetProfileList != value)
                 {
-                    this.objDana6.GetProfileList = value;
+                    this.objCharlotte4.GetProfileList = value;
                     this.OnPropertyChanged("GetProfileList");
                 }
             }
             get
             {
-                if (this.objDana6.GetProfileList.Count > 0)
+                if (this.objCharlotte4.GetProfileList.Count > 0)
                 {
-                    return new ObservableCollection<Charlotte4Profile>(this.objDana6.GetProfileList.OrderBy(o => o.ProfileNameLocal));
+                    return new ObservableCollection<Charlotte4Profile>(this.objCharlotte4.GetProfileList.OrderBy(o => o.ProfileNameLocal));
                 }
-                return this.objDana6.GetProfileList;
+                return this.objCharlotte4.GetProfileList;
             }
         }
         #endregion Comboboxes
@@ -281,16 +281,16 @@ namespace Ixtelin.Synapse3.ViewModel
                     if (profile.Name != "")
                     {
                         Charlotte4Profile profileToAdd = new Charlotte4Profile() { DeviceProfile = profile, ProfileNameLocal = profile.Name };
-                        objDana6.GetProfileList.Add(profileToAdd);
+                        objCharlotte4.GetProfileList.Add(profileToAdd);
                         Application.Current.Dispatcher.Invoke(new Action(() =>
                         {
-                            objDana6.IsCallFromUI = false;
+                            objCharlotte4.IsCallFromUI = false;
                             SelectedProfile = profileToAdd;
-                            objDana6.IsCallFromUI = true;
+                            objCharlotte4.IsCallFromUI = true;
                         }));
                     }
 
-                    GetProfileList = new ObservableCollection<Charlotte4Profile>(this.objDana6.GetProfileList.OrderBy(o => o.ProfileNameLocal));
+                    GetProfileList = new ObservableCollection<Charlotte4Profile>(this.objCharlotte4.GetProfileList.OrderBy(o => o.ProfileNameLocal));
                 }
             });
         }
@@ -335,22 +335,22 @@ namespace Ixtelin.Synapse3.ViewModel
                         DeviceInfo deviceInfo = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
                         Profile profile = profileControllerClient.GetActiveProfileByDeviceHandle(((Device)deviceInfo).Handle);
 
-                        objDana6.IsCallFromRemoveProfile = true;
+                        objCharlotte4.IsCallFromRemoveProfile = true;
                         Application.Current.Dispatcher.Invoke(new Action(() =>
                         {
-                            objDana6.GetProfileList.Remove(spToBeDeleted);
+                            objCharlotte4.GetProfileList.Remove(spToBeDeleted);
                         }));
-                        objDana6.IsCallFromRemoveProfile = false;
+                        objCharlotte4.IsCallFromRemoveProfile = false;
 
                         if (profile.Name != "")
                         {
-                            Charlotte4Profile slp = objDana6.GetProfileList.FirstOrDefault(p => p.DeviceProfile.ProfileId == profile.ProfileId);
+                            Charlotte4Profile slp = objCharlotte4.GetProfileList.FirstOrDefault(p => p.DeviceProfile.ProfileId == profile.ProfileId);
 
                             if (slp != null)
                             {
-                                objDana6.IsCallFromUI = false;
+                                objCharlotte4.IsCallFromUI = false;
                                 SelectedProfile = slp;
-                                objDana6.IsCallFromUI = true;
+                                objCharlotte4.IsCallFromUI = true;
                             }
                         }
 
@@ -460,12 +460,12 @@ namespace Ixtelin.Synapse3.ViewModel
 
                     Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
-                        objDana6.GetProfileList.Add(profileToAdd);
-                        objDana6.IsCallFromUI = false;
+                        objCharlotte4.GetProfileList.Add(profileToAdd);
+                        objCharlotte4.IsCallFromUI = false;
                         SelectedProfile = profileToAdd;
-                        objDana6.IsCallFromUI = true;
+                        objCharlotte4.IsCallFromUI = true;
                     }));
-                    GetProfileList = new ObservableCollection<Charlotte4Profile>(objDana6.GetProfileList.OrderBy(o => o.ProfileNameLocal));
+                    GetProfileList = new ObservableCollection<Charlotte4Profile>(objCharlotte4.GetProfileList.OrderBy(o => o.ProfileNameLocal));
                 }
             });
 

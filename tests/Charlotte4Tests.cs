@@ -8,7 +8,7 @@ using Xunit;
 namespace Ixtelin.Synapse3.Tests
 {
     /// <summary>
-    /// Tests of the Dana6 data model as Charlotte5VM uses it, with the profile service behind it
+    /// Tests of the Charlotte4 data model as Charlotte5VM uses it, with the profile service behind it
     /// </summary>
     public class Charlotte4Tests
     {

@@ -6,7 +6,7 @@ using System.Linq;
 namespace Ixtelin.Synapse3.Model
 {
     /// <summary>
-    /// Dana6 data model: the profiles of the current device and the selected one
+    /// Charlotte4 data model: the profiles of the current device and the selected one
     /// </summary>
     public class Charlotte4
     {
@@ -24,7 +24,7 @@ namespace Ixtelin.Synapse3.Model
 
         #region Public Functions
         /// <summary>
-        /// Constructor of Dana6 data model: loads the current device's profiles and selects the active one
+        /// Constructor of Charlotte4 data model: loads the current device's profiles and selects the active one
         /// </summary>
         public Charlotte4()
         {
