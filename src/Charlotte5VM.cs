@@ -138,16 +138,8 @@ namespace Ixtelin.Synapse3.ViewModel
             {
                 if (this.isEscapeKey != value)
                 {
-                    bool IsNotifyNeeded = false;
-                    if (this.isEscapeKey != value)
-                    {
-                        IsNotifyNeeded = true;
-                    }
                     this.isEscapeKey = value;
-                    if (IsNotifyNeeded)
-                    {
-                        this.OnPropertyChanged("IsEscapeKey");
-                    }
+                    this.OnPropertyChanged("IsEscapeKey");
                 }
             }
         }
