@@ -325,7 +325,7 @@ namespace Ixtelin.Synapse3.ViewModel
                     {
 
                         DeviceInfo deviceInfo = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
-                        Profile profile = profileControllerClient.GetActiveProfileByDeviceHandle(((Device)deviceInfo).Handle);
+                        Profile profile = profileControllerClient.GetActiveProfileByDeviceHandle(deviceInfo.Handle);
 
                         objCharlotte4.IsCallFromRemoveProfile = true;
                         Application.Current.Dispatcher.Invoke(new Action(() =>
